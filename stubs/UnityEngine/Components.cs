@@ -72,7 +72,7 @@ namespace UnityEngine {
 			return flags.TryGetValue(flag, out bool value) && value;
 		}
 
-		internal IEnumerable<string> SetFlags() {
+		public IEnumerable<string> SetFlags() {
 			foreach (KeyValuePair<string, bool> flag in flags) {
 				if (flag.Value) {
 					yield return flag.Key;
