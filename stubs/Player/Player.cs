@@ -83,8 +83,14 @@ public static class Player {
 		}
 	}
 
+	// Of the active objects of that name, the newest: the projectile in the sling, not the one in flight.
 	static bool Press(string name) {
-		GameObject go = GameObject.Find(name);
+		GameObject go = null;
+		foreach (GameObject o in Engine.SceneObjects) {
+			if (o.name == name && o.activeInHierarchy) {
+				go = o;
+			}
+		}
 		if (go == null) {
 			Console.WriteLine("no active object named " + name);
 			return false;

@@ -115,7 +115,7 @@ public static class Scenes {
 
 		GameObject main = Panel("MainMenu", null);
 		MenuButton("Start", main, 0, 1.5f, "Start Button");
-		MenuButton("Stats", main, -1.5f, 0, "Stats Button");
+		MenuButton("StatsButton", main, -1.5f, 0, "Stats Button");
 		MenuButton("Store", main, 0, 0, "Store Button");
 		MenuButton("Help", main, 1.5f, 0, "Help");
 		MenuButton("About", main, -1.5f, -1.5f, "About");
