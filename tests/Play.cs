@@ -63,8 +63,9 @@ public abstract class Play {
 	}
 
 	// Puts the target in the projectile's path and shoots it with the slingshot.
-	protected static void Shoot(GameObject target) {
-		target.transform.position = new Vector3(0, 1, 0);
-		Do("press Projectile(Clone)", "move 0 -4.2", "release", "wait 0.5");
+	protected static void Shoot(GameObject target, float height = 1) {
+		Do("press Projectile(Clone)", "move 0 -4.2");
+		target.transform.position = new Vector3(0, height, 0);
+		Do("release", "wait 0.5");
 	}
 }
