@@ -113,6 +113,7 @@ public class GameTests : Play {
 		Assert.Equal("lost heart", Sprite("Life_3"));
 		Assert.Equal("0", Text("Score"));
 		Assert.Equal(0, GameController.bombsDestroyed);
+		Assert.NotNull(Find("Explosion(Clone)"));
 		Spawn(g => g.lifePower, 2, -4.2f);
 		Do("wait 0.1");
 		Assert.Null(Find("LifePowerup(Clone)"));
@@ -165,6 +166,8 @@ public class GameTests : Play {
 		Do("wait 6");
 		Assert.Equal(coins, PlayerPrefs.GetInt("Coins"));
 		Assert.Equal(coins.ToString(), Text("Coins Text"));
+		Do("click Menu", "wait 0.1", "click Leaderboards");
+		Assert.Contains("YOUR_LEADERBOARD_ID_HIGH_SCORE: ", Printed);
 	}
 
 	[Fact]
@@ -232,6 +235,12 @@ public class GameTests : Play {
 		Do("wait 0.5");
 		Assert.NotEqual(x, cloud.transform.position.x);
 		WaitUntil(() => cloud == null, 30);
+	}
+
+	[Fact]
+	public void UnlockedDuckFliesToo() {
+		Start("Main", ("UnlockedQuacky", 1));
+		WaitUntil(() => Find("Quacky(Clone)") != null, 90);
 	}
 
 	[Fact]
