@@ -49,6 +49,9 @@ public class GameTests : Play {
 		Assert.True(rock.rigidbody2D.velocity.y > 5);
 		Assert.Equal(2, System.Linq.Enumerable.Count(Engine.SceneObjects, o => o.name == "Projectile(Clone)" && o.activeInHierarchy));
 		Assert.True(Find("BandLeft").GetComponent<LineRenderer>().positions[0].y > -3.5f);
+		// A full pull straight down stays clear of the ground and shoots too.
+		Do("press Projectile(Clone)", "move 0 -8", "wait 0.1", "release", "wait 0.3");
+		Assert.Equal(3, System.Linq.Enumerable.Count(Engine.SceneObjects, o => o.name == "Projectile(Clone)" && o.activeInHierarchy));
 	}
 
 	[Fact]
@@ -114,7 +117,7 @@ public class GameTests : Play {
 		Assert.Equal("0", Text("Score"));
 		Assert.Equal(0, GameController.bombsDestroyed);
 		Assert.NotNull(Find("Explosion(Clone)"));
-		Spawn(g => g.lifePower, 2, -4.2f);
+		Spawn(g => g.lifePower, 2, -4.7f);
 		Do("wait 0.1");
 		Assert.Null(Find("LifePowerup(Clone)"));
 		Assert.Equal(2, GameController.lives);

@@ -314,7 +314,7 @@ public static class Scenes {
 		music.clip2 = Sound("song 2");
 		music.clip3 = Sound("song 3");
 		Make("Pauser", null, 0, 0).AddComponent<Pauser>();
-		GameObject ground = Picture("Ground", null, 0, -5, "ground");
+		GameObject ground = Picture("Ground", null, 0, -5.5f, "ground");
 		ground.transform.localScale = new Vector3(8, 1, 1);
 		ground.AddComponent<BoxCollider2D>();
 		ground.AddComponent<BombDestroyer>();
