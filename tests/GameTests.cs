@@ -34,6 +34,7 @@ public class GameTests : Play {
 	[Fact]
 	public void SlingshotLaunchesTheProjectileAndLetsItGo() {
 		Start("Main");
+		System.Func<int> projectiles = () => System.Linq.Enumerable.Count(Engine.SceneObjects, o => o.name == "Projectile(Clone)" && o.activeInHierarchy);
 		Do("press Projectile(Clone)", "move 0 -4.2");
 		GameObject rock = Find("Projectile(Clone)");
 		Assert.Equal(-4.2f, rock.transform.position.y, 3);
@@ -47,11 +48,11 @@ public class GameTests : Play {
 		Assert.Null(rock.GetComponent<SpringJoint2D>());
 		Assert.True(rock.GetComponent<EdgeCollider2D>().enabled);
 		Assert.True(rock.rigidbody2D.velocity.y > 5);
-		Assert.Equal(2, System.Linq.Enumerable.Count(Engine.SceneObjects, o => o.name == "Projectile(Clone)" && o.activeInHierarchy));
+		Assert.Equal(2, projectiles());
 		Assert.True(Find("BandLeft").GetComponent<LineRenderer>().positions[0].y > -3.5f);
 		// A full pull straight down stays clear of the ground and shoots too.
 		Do("press Projectile(Clone)", "move 0 -8", "wait 0.1", "release", "wait 0.3");
-		Assert.Equal(3, System.Linq.Enumerable.Count(Engine.SceneObjects, o => o.name == "Projectile(Clone)" && o.activeInHierarchy));
+		Assert.Equal(3, projectiles());
 	}
 
 	[Fact]
