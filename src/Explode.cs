@@ -57,7 +57,9 @@ public class Explode : MonoBehaviour
 		}
 		if (GameController.destroyAll){
 			int value = ballValue * GameController.timeMultiplier;
-			GameController.score += value;
+			if(GameController.lives > 0){
+				GameController.score += value;
+			}
 			if(GameController.gameOver){
 				Kill(false, value);
 			}else {

@@ -70,6 +70,13 @@ public class GameController : MonoBehaviour {
 	public GameObject shield;
 
 	private int coins;
+	// What the first game over already paid, so that the game over after a continue pays only
+	// the rest of the run.
+	private int scorePaid;
+	private int timePaid;
+	private int swansPaid;
+	private int bombsPaid;
+	private int powerupsPaid;
 
 
 	// Use this for initialization
@@ -104,8 +111,8 @@ public class GameController : MonoBehaviour {
 		UpdateShieldValue();
 
 		SetObjectPositions();
-		StartCoroutine(Spawn ());
-		StartCoroutine(IncreaseDifficulty());
+		StartCoroutine("Spawn");
+		StartCoroutine("IncreaseDifficulty");
 		gameStarted = true;
 
 		score = 0;
@@ -217,8 +224,8 @@ public class GameController : MonoBehaviour {
 
 		anim.SetBool("showMultiplier", false);
 		gameStarted = true;
-		StartCoroutine(Spawn ());		
-		StartCoroutine(IncreaseDifficulty());
+		StartCoroutine("Spawn");		
+		StartCoroutine("IncreaseDifficulty");
 	}
 
 	private void UpdateText(){
@@ -568,11 +575,16 @@ public class GameController : MonoBehaviour {
 
 		int scoreVal = int.Parse(scoreText.text);
 		score = scoreVal;
-		int scoreReward = scoreVal/10;
-		int timeReward = Mathf.RoundToInt(timeAlive);
-		int swanReward = swansKilled;
-		int bombsReward = bombsDestroyed;
-		int powerupsReward = powerupsCollected;
+		int scoreReward = scoreVal/10 - scorePaid;
+		int timeReward = Mathf.RoundToInt(timeAlive) - timePaid;
+		int swanReward = swansKilled - swansPaid;
+		int bombsReward = bombsDestroyed - bombsPaid;
+		int powerupsReward = powerupsCollected - powerupsPaid;
+		scorePaid += scoreReward;
+		timePaid += timeReward;
+		swansPaid += swanReward;
+		bombsPaid += bombsReward;
+		powerupsPaid += powerupsReward;
 		int total = scoreReward + timeReward + swanReward + bombsReward + powerupsReward;
 		
 		PlayerPrefs.SetInt("Coins", coins + total);
@@ -694,7 +706,8 @@ public class GameController : MonoBehaviour {
 		shieldScale.x = targetWidth * shieldScale.x / extentsWidth;
 		shield.transform.localScale = shieldScale;
 
-		StartCoroutine(UseShield());
+		StopCoroutine("UseShield");
+		StartCoroutine("UseShield");
 	}
 
 	private IEnumerator UseShield(){
@@ -704,12 +717,16 @@ public class GameController : MonoBehaviour {
 	}
 
 	private void RestartGame(){
-		StartCoroutine(Spawn());
-		StartCoroutine(IncreaseDifficulty());
+		// The last game's loops may still be waiting out a pause, and would run beside the new ones.
+		StopCoroutine("Spawn");
+		StopCoroutine("IncreaseDifficulty");
+		StartCoroutine("Spawn");
+		StartCoroutine("IncreaseDifficulty");
 		gameOverText.SetActive(false);
 		highScoreText.SetActive(false);
 		fourLives.SetActive(false);		
 		hasUsedFourLives = true;
+		gameOver = false;
 		UpdateLives();	
 	}
 

@@ -183,9 +183,21 @@ public class GameTests : Play {
 		Assert.Equal(4, GameController.lives);
 		Assert.Null(Find("Game Over"));
 		Assert.Null(Find("dimmer"));
+		// The bombs that the game over blew up scored nothing, the last game's levels stopped
+		// rising, and a TNT counts again.
+		Do("wait 2");
+		Assert.Equal("0", Text("Score"));
+		Assert.Equal(1, GameController.timeMultiplier);
+		Shoot(Spawn(g => g.destroyPower, 0, 1));
+		Assert.Equal(1, GameController.powerupsCollected);
 		WaitUntil(() => GameController.lives == 0, 20);
 		Do("wait 0.02");
 		Assert.Null(Find("FourLives"));
+		// The second game over pays only what the first did not.
+		Do("wait 6");
+		int alive = int.Parse(Text("Timer").Substring("TIME ALIVE:".Length));
+		int coins = alive + GameController.bombsDestroyed + GameController.powerupsCollected + int.Parse(Text("Score")) / 10;
+		Assert.Equal(coins, PlayerPrefs.GetInt("Coins"));
 		Start("Main");
 		WaitUntil(() => GameController.lives == 0, 12);
 		Do("wait 0.02", "click FourLives");

@@ -165,7 +165,11 @@ namespace UnityEngine {
 		}
 
 		public void StartCoroutine(string methodName) {
-			Engine.StartRoutine(this, (IEnumerator)Engine.Call(this, methodName));
+			Engine.StartRoutine(this, (IEnumerator)Engine.Call(this, methodName), methodName);
+		}
+
+		public void StopCoroutine(string methodName) {
+			Engine.StopRoutines(this, methodName);
 		}
 
 		internal override Component Copy() {
