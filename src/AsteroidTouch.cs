@@ -76,7 +76,7 @@ public class AsteroidTouch : MonoBehaviour
 	void Dragging(){
 		mouseWorldPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);	
 
-		Vector2 catapultToMouse = new Vector2(mouseWorldPoint.x, mouseWorldPoint.y - catapult.position.y);	
+		Vector2 catapultToMouse = new Vector2(mouseWorldPoint.x - catapult.position.x, mouseWorldPoint.y - catapult.position.y);	
 		
 		// The stretch sound plays once, at half the squared limit; for example, maxStretch 1 gives
 		// a threshold of 0.5 squared units.
@@ -115,8 +115,10 @@ public class AsteroidTouch : MonoBehaviour
 			}
 			clickedOn = false;
 			rigidbody2D.isKinematic = false;
+			if(!hasLaunched){
+				StartCoroutine("MakeNewAsteroid");
+			}
 			hasLaunched = true;
-			StartCoroutine("MakeNewAsteroid");
 		}
 	}
 	

@@ -60,7 +60,7 @@ public class ProjectileDragging : MonoBehaviour {
 		asteroid.SetActive(true);
 		spring = asteroid.GetComponent<SpringJoint2D>();
 		spring.connectedBody = catapultObject;
-		spring.anchor.Set(0.97f, 0.03f);
+		spring.anchor = new Vector2(0.97f, 0.03f);
 		isLaunched = false; 
 	}
 

@@ -49,6 +49,11 @@ public class GameTests : Play {
 		Assert.True(rock.GetComponent<EdgeCollider2D>().enabled);
 		Assert.True(rock.rigidbody2D.velocity.y > 5);
 		Assert.Equal(2, projectiles());
+		// A tap on the projectile in flight brings no other.
+		Engine.Send(rock, "OnMouseDown");
+		Engine.Send(rock, "OnMouseUp");
+		Do("wait 0.2");
+		Assert.Equal(2, projectiles());
 		Assert.True(Find("BandLeft").GetComponent<LineRenderer>().positions[0].y > -3.5f);
 		// A full pull straight down stays clear of the ground and shoots too.
 		Do("press Projectile(Clone)", "move 0 -8", "wait 0.1", "release", "wait 0.3");
