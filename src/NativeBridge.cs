@@ -19,14 +19,14 @@ public class NativeBridge : MonoBehaviour {
 		return unityBridge.CallStatic<int>("ReturnInt");
 	}
 	public static string ReturnInstanceString() {
-		AndroidJavaClass unityBridge
-		              = new AndroidJavaClass("com.jalritra.catapult.Bridge");
+		AndroidJavaObject unityBridge
+		              = new AndroidJavaObject("com.jalritra.catapult.Bridge");
 		
 		return unityBridge.Call<string>("ReturnInstanceString");
 	}
 	public static int ReturnInstanceInt() {
-		AndroidJavaClass unityBridge
-		               = new AndroidJavaClass("com.jalritra.catapult.Bridge");
+		AndroidJavaObject unityBridge
+		               = new AndroidJavaObject("com.jalritra.catapult.Bridge");
 		
 		return unityBridge.Call<int>("ReturnInstanceInt");
 	}

@@ -59,7 +59,7 @@ public class PropMovement : MonoBehaviour {
 					PolygonCollider2D col = GetComponent<PolygonCollider2D>();
 					col.isTrigger = false;
 					rigidbody2D.gravityScale = 1;
-					velocity = 0.01f;
+					velocity = 0.01f * (facingLeft ? -1 : 1);
 					GetComponent<Animator>().SetBool("isHit", true);
 				}
 

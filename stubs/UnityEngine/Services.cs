@@ -151,15 +151,36 @@ namespace UnityEngine {
 		}
 	}
 
-	public class AndroidJavaClass {
+	// A Java object on the phone, made with its class's constructor; its calls are printed.
+	public class AndroidJavaObject {
 		string className;
+		bool isClass;
 
-		public AndroidJavaClass(string className) {
-			this.className = className;
+		public AndroidJavaObject(string className) : this(className, false) {
 		}
 
-		void Print(string method, object[] args) {
+		internal AndroidJavaObject(string className, bool isClass) {
+			this.className = className;
+			this.isClass = isClass;
+		}
+
+		protected void Print(string method, object[] args) {
 			Console.WriteLine("phone: " + className + "." + method + "(" + string.Join(", ", args) + ")");
+		}
+
+		// The class's own object (an AndroidJavaClass) is a java.lang.Class, which holds none of
+		// the class's instance methods.
+		public T Call<T>(string method, params object[] args) {
+			if (isClass) {
+				throw new Exception("java.lang.NoSuchMethodError: no non-static method " + className + "." + method);
+			}
+			Print(method, args);
+			return default(T);
+		}
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject {
+		public AndroidJavaClass(string className) : base(className, true) {
 		}
 
 		public void CallStatic(string method, params object[] args) {
@@ -167,11 +188,6 @@ namespace UnityEngine {
 		}
 
 		public T CallStatic<T>(string method, params object[] args) {
-			Print(method, args);
-			return default(T);
-		}
-
-		public T Call<T>(string method, params object[] args) {
 			Print(method, args);
 			return default(T);
 		}
