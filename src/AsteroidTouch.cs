@@ -18,7 +18,7 @@ public class AsteroidTouch : MonoBehaviour
 	private Transform catapult;
 	private Ray rayToMouse;
 	private float maxStretchSquared;
-	private EdgeCollider2D joint;
+	private EdgeCollider2D edgeCollider;
 	public Vector3 mouseWorldPoint;
 	public Vector2 catapultToMouse;
 	private bool hasLaunched = false;
@@ -36,8 +36,8 @@ public class AsteroidTouch : MonoBehaviour
 		spring = GetComponent<SpringJoint2D>();
 		spring.connectedBody = GameObject.Find("Catapult").rigidbody2D;
 		catapult = spring.connectedBody.transform;
-		joint = GetComponent<EdgeCollider2D>();
-		joint.enabled = false;
+		edgeCollider = GetComponent<EdgeCollider2D>();
+		edgeCollider.enabled = false;
 	}
 	
 	void Start () {	
@@ -62,7 +62,7 @@ public class AsteroidTouch : MonoBehaviour
 				// here keeps the peak velocity.
 				if(!rigidbody2D.isKinematic && prevVelocity.sqrMagnitude > rigidbody2D.velocity.sqrMagnitude){
 					spring.enabled = false;
-					joint.enabled = true;
+					edgeCollider.enabled = true;
 					Destroy(spring);
 					rigidbody2D.velocity = prevVelocity;
 				}

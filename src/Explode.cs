@@ -41,12 +41,12 @@ public class Explode : MonoBehaviour
 	}
 	
 	void Start (){
-		Vector3 point = new Vector3(Screen.width, Screen.height, 0);
-		Vector3 points = Camera.main.ScreenToWorldPoint(point);
+		Vector3 upperCorner = new Vector3(Screen.width, Screen.height, 0);
+		Vector3 upperRightCorner = Camera.main.ScreenToWorldPoint(upperCorner);
 		float ySize = renderer.bounds.extents.y;
 		// The screen's top-right corner in world space gives the top edge, and adding half the
 		// vertical extent puts the threshold just above it.
-		killPoint = points.y + ySize/2;
+		killPoint = upperRightCorner.y + ySize/2;
 	}
 	
 	void Update (){

@@ -106,8 +106,8 @@ public class GameController : MonoBehaviour {
 
 		UpdateLives();
 
-		GameObject shield = GameObject.Find("ShieldAmount");
-		shieldText = shield.GetComponent<TextMesh>();
+		GameObject shieldAmount = GameObject.Find("ShieldAmount");
+		shieldText = shieldAmount.GetComponent<TextMesh>();
 		UpdateShieldValue();
 
 		SetObjectPositions();
@@ -155,10 +155,10 @@ public class GameController : MonoBehaviour {
 		scoreText.transform.position = scorePos;
 
 		GameObject pauseButton = GameObject.Find("Pause");
-		Vector3 puasePos = pauseButton.transform.position;
-		puasePos.y =  targetWidth.y- pauseButton.renderer.bounds.extents.y*1.5f;
-		puasePos.x =  targetWidth.x- pauseButton.renderer.bounds.extents.y*1.5f;
-		pauseButton.transform.position = puasePos;
+		Vector3 pausePos = pauseButton.transform.position;
+		pausePos.y =  targetWidth.y- pauseButton.renderer.bounds.extents.y*1.5f;
+		pausePos.x =  targetWidth.x- pauseButton.renderer.bounds.extents.y*1.5f;
+		pauseButton.transform.position = pausePos;
 
 		Vector3 highScorePos = HighScoreValue.transform.position;
 		highScorePos.y =  targetWidth.y- HighScoreValue.renderer.bounds.extents.y*5.5f;
@@ -698,8 +698,8 @@ public class GameController : MonoBehaviour {
 
 	private void ActivateShield(){
 		shield.SetActive(true);
-		Vector3 lowerCorner = new Vector3 (Screen.width, Screen.height, 0.0f);
-		Vector3 upperRightCorner = Camera.main.ScreenToWorldPoint (lowerCorner);
+		Vector3 upperCorner = new Vector3 (Screen.width, Screen.height, 0.0f);
+		Vector3 upperRightCorner = Camera.main.ScreenToWorldPoint (upperCorner);
 		float targetWidth = upperRightCorner.x;
 		float extentsWidth= shield.renderer.bounds.extents.x;
 		Vector3 shieldScale = shield.transform.localScale;

@@ -411,8 +411,8 @@ public class StoreController : MonoBehaviour
 
             try
             {
-                int lives = PlayerPrefs.GetInt("StartFourLivesAmount");
-                if (lives == -5)
+                int amount = PlayerPrefs.GetInt("StartFourLivesAmount");
+                if (amount == -5)
                 {
                     GameObject.Find("FourLivesAmount").GetComponent<TextMesh>().text = INFINITE;
                     GameObject.Find("FourLivesShadow").GetComponent<TextMesh>().text = INFINITE;
@@ -420,8 +420,8 @@ public class StoreController : MonoBehaviour
                 }
                 else 
                 {
-                    GameObject.Find("FourLivesAmount").GetComponent<TextMesh>().text = "x" + lives;
-                    GameObject.Find("FourLivesShadow").GetComponent<TextMesh>().text = "x" + lives;
+                    GameObject.Find("FourLivesAmount").GetComponent<TextMesh>().text = "x" + amount;
+                    GameObject.Find("FourLivesShadow").GetComponent<TextMesh>().text = "x" + amount;
                 }
             }
             catch { Debug.Log("Failed"); } 
