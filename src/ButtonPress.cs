@@ -22,7 +22,7 @@ public class ButtonPress : MonoBehaviour {
 		// A single Lerp step moves the scale only Time.deltaTime of the way toward 0.1, about 2%
 		// at 60 frames per second.
 		gameObject.transform.localScale = Vector3.Lerp(gameObject.transform.localScale,
-                       pushedScale, Time.deltaTime * 1);
+                       pushedScale, Time.deltaTime);
 		gameObject.renderer.material.color = colorPushed;
 	}
 	

@@ -101,11 +101,10 @@ public class Explode : MonoBehaviour
 			// removed after one second.
 			Vector3 midPoint = new Vector3(transform.position.x, transform.position.y, -2.6f);
 			try{
-				TextMesh temp = points;
-				if(temp != null){
-					temp.text = value.ToString();
+				if(points != null){
+					points.text = value.ToString();
 				}
-				Object topPoints = Instantiate(temp, midPoint, Quaternion.identity);
+				Object topPoints = Instantiate(points, midPoint, Quaternion.identity);
 				Destroy(topPoints, 1);
 			}catch {}
 		}

@@ -240,10 +240,10 @@ public class GameController : MonoBehaviour {
 			lives = 0;
 		}
 		else{
-			scoreText.text = string.Empty + Mathf.RoundToInt(score);
+			scoreText.text = score.ToString();
 		}
 
-		livesText.text = "LIVES:" + Mathf.RoundToInt(lives);
+		livesText.text = "LIVES:" + lives;
 	}
 
 	public void UpdateLives(){
@@ -515,7 +515,7 @@ public class GameController : MonoBehaviour {
 		if(score > PlayerPrefs.GetInt("highScore")){
 			PlayerPrefs.SetInt("highScore", score);
 			highScoreText.SetActive(true);
-			Social.ReportScore((long)score, "YOUR_LEADERBOARD_ID_HIGH_SCORE", success => {
+			Social.ReportScore(score, "YOUR_LEADERBOARD_ID_HIGH_SCORE", success => {
 				Debug.Log("reportscore: "+ success.ToString());
 			});
 						
@@ -530,7 +530,7 @@ public class GameController : MonoBehaviour {
 		if(bombsDestroyed > PlayerPrefs.GetInt("bombsDestroyed")){
 			PlayerPrefs.SetInt("bombsDestroyed", bombsDestroyed);
 			bombsBest.enabled = true;
-			Social.ReportScore((long)bombsDestroyed, "YOUR_LEADERBOARD_ID_BOMBS", success => {
+			Social.ReportScore(bombsDestroyed, "YOUR_LEADERBOARD_ID_BOMBS", success => {
 			});
 		}
 		if(swansKilled > PlayerPrefs.GetInt("swansKilled")){
@@ -543,7 +543,7 @@ public class GameController : MonoBehaviour {
 		if(powerupsCollected > PlayerPrefs.GetInt("powerupsCollected")){
 			PlayerPrefs.SetInt("powerupsCollected", powerupsCollected);
 			powerupsBest.enabled = true;
-			Social.ReportScore((long)powerupsCollected, "YOUR_LEADERBOARD_ID_POWERUPS", success => {
+			Social.ReportScore(powerupsCollected, "YOUR_LEADERBOARD_ID_POWERUPS", success => {
 			});
 		}
 
